@@ -30,6 +30,7 @@ public class SpeedUp : MonoBehaviour
         {
             clicking = false;
         }
+        Time.timeScale = clicking ? 3f : 1f;
     }
 
     IEnumerator Waiting()
